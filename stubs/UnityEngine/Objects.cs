@@ -41,7 +41,7 @@ namespace UnityEngine {
 
 		/// <summary>Calls the named method, private ones too, on every script of this object.</summary>
 		public void SendMessage (string method, object value = null) {
-			foreach (var c in components) {
+			foreach (var c in GetComponents<MonoBehaviour> ()) {
 				Engine.Call (c, method, value);
 			}
 		}
