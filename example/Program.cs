@@ -15,11 +15,12 @@ public static class Program {
 		Print (game);
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
-			if (line.Trim () == "") {
+			line = line.Trim ();
+			if (line == "") {
 				continue;
 			}
 			try {
-				Command (line.Trim ());
+				Command (line);
 			} catch (Exception e) {
 				Console.WriteLine (e.Message);
 			}
