@@ -121,11 +121,13 @@ public static class Program {
 	}
 
 	/// <summary>Plays one command: "N KEY..." holds the keys for N frames, "A + B" makes A and B
-	/// touch, "A ! method" is an animation event on A.</summary>
+	/// touch, "A - B" makes them stop touching, "A ! method" is an animation event on A.</summary>
 	public static void Command (string line) {
 		string[] p;
 		if ((p = line.Split (" + ")).Length == 2) {
 			Engine.Touch (GameObject.Find (p [0]), GameObject.Find (p [1]));
+		} else if ((p = line.Split (" - ")).Length == 2) {
+			Engine.Part (GameObject.Find (p [0]), GameObject.Find (p [1]));
 		} else if ((p = line.Split (" ! ")).Length == 2) {
 			GameObject.Find (p [0]).SendMessage (p [1]);
 		} else {

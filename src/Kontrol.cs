@@ -39,6 +39,7 @@ public class Kontrol : MonoBehaviour {
 	private float oncekiY = 0f;
 	private float yonelY = 0f;
 	private float yonelX = 0f;
+	private int oncekiOk = 0;
 
 
 	public GameObject cocuk;
@@ -166,12 +167,15 @@ public class Kontrol : MonoBehaviour {
 			if (Input.GetKeyDown (KeyCode.RightShift)) {
 			}
 			// Releasing any arrow key ends the walk animation even if another arrow is still held.
-			if (Input.GetKeyUp (KeyCode.LeftArrow) || Input.GetKeyUp (KeyCode.RightArrow) || Input.GetKeyUp (KeyCode.UpArrow) || Input.GetKeyUp (KeyCode.DownArrow)) {
+			// Read from the keys held now and at the last step, as a frame may run no physics step.
+			int ok = (Input.GetKey (KeyCode.LeftArrow) ? 1 : 0) | (Input.GetKey (KeyCode.RightArrow) ? 2 : 0) | (Input.GetKey (KeyCode.UpArrow) ? 4 : 0) | (Input.GetKey (KeyCode.DownArrow) ? 8 : 0);
+			if ((oncekiOk & ~ok) != 0) {
 				
 				anim.SetTrigger ("Normal");
 				
 				anim.SetBool ("Yürü", false);
 			}
+			oncekiOk = ok;
 		} 
 		else {					
 
@@ -322,6 +326,17 @@ public class Kontrol : MonoBehaviour {
 		} else if (obje.name == "degirmen1") {
 			DegirmenAktif=true;
 			SK_.TriggerYap(4);
+		}
+	}
+
+	/// <summary>
+	/// Leaving a gateway without crossing ends its crossing, as a completed one does.
+	/// </summary>
+	void OnTriggerExit2D(Collider2D obje){
+		if (obje.tag == "Gecis") {
+			GecisAlanY = false;
+			gecenY = 0f;
+			renderer.sortingOrder = SK_.zInd [SK_.suAnda];
 		}
 	}
 

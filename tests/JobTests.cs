@@ -28,6 +28,12 @@ public class JobTests {
 		Assert.False (baba.anim.GetBool ("Yürü"));
 		Do ("1 RightArrow");
 		Assert.Equal (-1f, game.Baba.transform.localScale.x);
+		// Released in a frame with no physics step: the next step still ends the walk.
+		Engine.fixedSteps = 0;
+		Do ("1");
+		Engine.fixedSteps = 1;
+		Do ("1");
+		Assert.False (baba.anim.GetBool ("Yürü"));
 	}
 
 	[Fact]
@@ -41,6 +47,10 @@ public class JobTests {
 
 	[Fact]
 	public void CrossingBackwardGoesOneLayerBack () {
+		Do ("Baba + Arkaya1", "1 UpArrow", "Baba - Arkaya1", "100 UpArrow");
+		Assert.Equal (0, chapter1.suAnda);
+		Assert.Equal (10, baba.renderer.sortingOrder);
+		Assert.True (game.Baba.transform.position.y > 0f);
 		Do ("Baba + Arkaya1", "1 UpArrow");
 		Assert.Equal (8, baba.renderer.sortingOrder);
 		Do ("100 UpArrow");

@@ -10,6 +10,8 @@ namespace UnityEngine {
 	public static class Engine {
 		static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		static int frame;
+		/// <summary>Fixed steps in each frame: Unity runs none in a frame shorter than its fixed step.</summary>
+		public static int fixedSteps = 1;
 
 		/// <summary>Begins a new, empty world.</summary>
 		public static void Begin () {
@@ -18,6 +20,7 @@ namespace UnityEngine {
 			Input.held.Clear ();
 			Input.before.Clear ();
 			frame = 0;
+			fixedSteps = 1;
 		}
 
 		/// <summary>Plays one frame with these keys held, in Unity's order.</summary>
@@ -25,11 +28,13 @@ namespace UnityEngine {
 			frame++;
 			Input.before = Input.held;
 			Input.held = new HashSet<KeyCode> (keys);
-			Scripts ("FixedUpdate");
-			foreach (var o in GameObject.all) {
-				var body = o.GetComponent<Rigidbody2D> ();
-				if (o.activeSelf && body != null) {
-					body.Step (Time.deltaTime);
+			for (int step = 0; step < fixedSteps; step++) {
+				Scripts ("FixedUpdate");
+				foreach (var o in GameObject.all) {
+					var body = o.GetComponent<Rigidbody2D> ();
+					if (o.activeSelf && body != null) {
+						body.Step (Time.deltaTime);
+					}
 				}
 			}
 			Scripts ("Update");
@@ -43,12 +48,17 @@ namespace UnityEngine {
 
 		/// <summary>Objects a and b touch: each hears of the other's collider when both colliders are
 		/// enabled on active objects and at least one is a trigger.</summary>
-		public static void Touch (GameObject a, GameObject b) {
+		public static void Touch (GameObject a, GameObject b, string message = "OnTriggerEnter2D") {
 			Collider2D ca = a.GetComponent<Collider2D> (), cb = b.GetComponent<Collider2D> ();
 			if (ca != null && cb != null && ca.enabled && cb.enabled && a.activeSelf && b.activeSelf && (ca.isTrigger || cb.isTrigger)) {
-				a.SendMessage ("OnTriggerEnter2D", cb);
-				b.SendMessage ("OnTriggerEnter2D", ca);
+				a.SendMessage (message, cb);
+				b.SendMessage (message, ca);
 			}
+		}
+
+		/// <summary>Objects a and b stop touching, under the same rule.</summary>
+		public static void Part (GameObject a, GameObject b) {
+			Touch (a, b, "OnTriggerExit2D");
 		}
 
 		static void Scripts (string method) {
