@@ -343,7 +343,7 @@ public class Kontrol : MonoBehaviour {
 
 
 	/// <summary>
-	/// Never started in the code shown.
+	/// Nothing starts it.
 	/// </summary>
 	IEnumerator Dus(){
 		yield return new WaitForSeconds (0.5f);
